@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -51,6 +52,41 @@ namespace SportsDriveRecorder.Dialogs
         public CustomDialog()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// フォームを読込む時の処理
+        /// </summary>
+        /// <param name="e">イベント引数</param>
+        protected override void OnLoad(EventArgs e)
+        {
+            this.BindTables(this);
+            base.OnLoad(e);
+        }
+
+        /// <summary>
+        /// 「表名.列名」の表示・値メンバーで DataSet につないだリストを、その表に直接つなぎ直します。
+        /// </summary>
+        /// <remarks>
+        /// Mono の ListControl は表名の経路をたどらないため。.NET でも表示と選択値は変わらない。
+        /// </remarks>
+        /// <param name="parent">親コントロール</param>
+        private void BindTables(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ListControl list = control as ListControl;
+                DataSet dataSet = list != null ? list.DataSource as DataSet : null;
+                if (dataSet != null && list.DisplayMember.Contains("."))
+                {
+                    string[] display = list.DisplayMember.Split('.');
+                    string valueMember = list.ValueMember.Substring(list.ValueMember.IndexOf('.') + 1);
+                    list.DataSource = dataSet.Tables[display[0]];
+                    list.DisplayMember = display[1];
+                    list.ValueMember = valueMember;
+                }
+                this.BindTables(control);
+            }
         }
 
         /// <summary>
