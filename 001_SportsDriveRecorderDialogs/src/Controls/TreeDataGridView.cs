@@ -147,7 +147,7 @@ namespace SportsDriveRecorder.Controls
             }
 
             DataGridViewRow row = this.Rows[e.RowIndex];
-            bool value = !IsChecked(row);
+            bool value = !this.IsChecked(row);
             row.Cells[this.colCheck.Index].Value = value;
             if (row.Tag == null)
             {
@@ -197,15 +197,15 @@ namespace SportsDriveRecorder.Controls
         /// </summary>
         private IEnumerable<CardData.Chapter> CheckedChapters()
         {
-            return this.ChapterRows().Where(IsChecked).Select(row => (CardData.Chapter)row.Tag);
+            return this.ChapterRows().Where(this.IsChecked).Select(row => (CardData.Chapter)row.Tag);
         }
 
         /// <summary>
         /// 行がチェックされているかどうか
         /// </summary>
-        private static bool IsChecked(DataGridViewRow row)
+        private bool IsChecked(DataGridViewRow row)
         {
-            return true.Equals(row.Cells[0].Value);
+            return true.Equals(row.Cells[this.colCheck.Index].Value);
         }
 
         /// <summary>
