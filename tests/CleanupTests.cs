@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using DataLibrary;
 using SportsDriveRecorder.Controls;
 using SportsDriveRecorder.Dialogs;
 using SportsDriveRecorder.Types;
@@ -33,9 +34,21 @@ namespace SportsDriveRecorder.Tests
             Ui.Call(grid, "OnCellClick", new DataGridViewCellEventArgs(0, row));
         }
 
-        private static double FreeMegaBytes(CleanupDialog dialog)
+        /// <summary>
+        /// The label's MB less the drive's free space, updated while the free space (which other
+        /// processes change) stands still.
+        /// </summary>
+        private static double CheckedMegaBytes(CleanupDialog dialog, string dir)
         {
-            return double.Parse(Ui.Field<Label>(dialog, "lblCleanupSize").Text.Replace(" MB", ""));
+            while (true)
+            {
+                long free = IOUtil.GetFreeDriveSpace(dir);
+                Ui.Call(dialog, "UpdateCleanupSize");
+                if (free == IOUtil.GetFreeDriveSpace(dir))
+                {
+                    return double.Parse(Ui.Field<Label>(dialog, "lblCleanupSize").Text.Replace(" MB", "")) - free / 1048576.0;
+                }
+            }
         }
 
         [Fact]
@@ -52,14 +65,13 @@ namespace SportsDriveRecorder.Tests
                 Assert.Equal("3.0", grid.Rows[0].Cells[2].Value);
                 Assert.True(grid.EventVisible);
 
-                double before = FreeMegaBytes(dialog);
                 Check(grid, 2);
                 Check(grid, 4);
                 Check(grid, 5);
                 Check(grid, 4);
                 Assert.Equal(1, grid.GetCheckChapterCount());
                 Check(grid, 6);
-                Assert.InRange(FreeMegaBytes(dialog) - before, 1.9, 2.1);
+                Assert.InRange(CheckedMegaBytes(dialog, dir), 1.9, 2.1);
 
                 Assert.Equal(new[] { "選択したチャプタを削除します。よろしいですか？", "クリーンアップ", "クリーンアップが完了しました。" },
                     Ui.Run(() => Ui.Handle(dialog, "btnOk_Click"), Ui.Click("OK"), Ui.Leave, Ui.Click("OK")));
@@ -139,10 +151,23 @@ namespace SportsDriveRecorder.Tests
                     e.Cancel = true;
                     e.Result = "unused";
                 };
-                Ui.Run(() => Assert.Equal(DialogResult.Cancel, dialog.ShowDialog()),
-                    form => { Thread.Sleep(300); Ui.Click("キャンセル")(form); });
+                // Cancels once the report has reached the bar; until then the step posts itself again.
+                ProgressBar bar = Ui.Field<ProgressBar>(dialog, "progressBar");
+                Action<Form> cancelAtHalf = null;
+                cancelAtHalf = form =>
+                {
+                    if (bar.Value == 50)
+                    {
+                        Ui.Click("キャンセル")(form);
+                    }
+                    else
+                    {
+                        form.BeginInvoke(cancelAtHalf, form);
+                    }
+                };
+                Ui.Run(() => Assert.Equal(DialogResult.Cancel, dialog.ShowDialog()), cancelAtHalf);
                 Assert.Null(dialog.Result);
-                Assert.Equal(50, Ui.Field<ProgressBar>(dialog, "progressBar").Value);
+                Assert.Equal(50, bar.Value);
             }
 
             using (TaskProgressDialog dialog = new TaskProgressDialog("t", null))

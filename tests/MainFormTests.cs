@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using SportsDriveRecorder.Const;
 using Xunit;
 
@@ -25,6 +27,23 @@ namespace SportsDriveRecorder.Tests
                 Assert.Equal("SportsDriveRecorder - " + Path.Combine(backup, "RECORD.VREC"), main.Text);
                 Assert.True(main.MainMenuStrip.Items["mnuConfig"].Enabled);
             }
+        }
+
+        [Fact]
+        public void MenuCaptureSavesTheWindowAsAJpeg()
+        {
+            string path = Path.Combine(Ui.NewFolder(), "cap1.jpg");
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                // The save picker is a form of Mono's: its file name box, then its Save button.
+                Ui.Run(() => main.MainMenuStrip.Items["mnuCapture"].PerformClick(), Ui.Click("btnOk"), form =>
+                {
+                    Ui.Controls(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    Ui.Click("Save")(form);
+                });
+            }
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(path).Take(2));
         }
     }
 }
