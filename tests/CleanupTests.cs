@@ -110,6 +110,14 @@ namespace SportsDriveRecorder.Tests
                 Assert.False(File.Exists(Path.Combine(dir, "REC0001.MP4")));
                 Assert.True(File.Exists(Path.Combine(dir, "REC0002.MP4")));
                 Assert.True(File.Exists(Path.Combine(dir, "REC0003.MP4")));
+
+                // The folder is removed outside the dialog; after Abort the listing is empty and the
+                // disposed card data is not kept.
+                Check(grid, 1);
+                Directory.Delete(dir, true);
+                Ui.Run(() => Ui.Handle(dialog, "btnOk_Click"), Ui.Click("OK"), Ui.Leave, Ui.Click("Abort"), Ui.Click("OK"));
+                Assert.Equal(0, grid.Rows.Count);
+                Assert.Null(Ui.Field<CardData>(dialog, "cardData"));
             }
         }
 

@@ -691,6 +691,7 @@ namespace SportsDriveRecorder.Dialogs
             if (this.cardData != null)
             {
                 this.cardData.Dispose();
+                this.cardData = null;
             }
 
             // A fresh CardData is built only when the folder still exists.

@@ -60,8 +60,8 @@ namespace WebMapControl.Controls
         [DllImport("User32.dll", EntryPoint = "GetGestureInfo")]
         private static extern bool GetGestureInfo(IntPtr hGestureInfo, ref GESTUREINFO pGestureInfo);
 
-        /// <summary>WindowsAPI.CloseGetGestureInfoHandle apiset</summary>
-        [DllImport("User32.dll", EntryPoint = "CloseGetGestureInfoHandle")]
+        /// <summary>WindowsAPI.CloseGestureInfoHandle apiset</summary>
+        [DllImport("User32.dll", EntryPoint = "CloseGestureInfoHandle")]
         private static extern bool CloseGetGestureInfoHandle(IntPtr hGestureInfo);
 
         /// <summary>GESTUREINFO</summary>
@@ -136,6 +136,7 @@ namespace WebMapControl.Controls
                     GID_TWOFINGERTAP == gestureInfo.dwID)
                 {
                     // 2本指のジェスチャー処理は処理しない
+                    CloseGetGestureInfoHandle(lParam);
                     return 0;
                 }
             }
