@@ -270,8 +270,8 @@ namespace WebMapControl
                 // 2回連続で同じ座標の場合は無視する
                 if (polyList.Count > 0)
                 {
-                    MapPoint til = polyList.Last();
-                    if (lat == til.Lat && lng == til.Lng)
+                    MapPoint last = polyList.Last();
+                    if (lat == last.Lat && lng == last.Lng)
                     {
                         return;
                     }
@@ -539,11 +539,11 @@ namespace WebMapControl
         /// <param name="centerLng">中心位置</param>
         public void SetCenter(string centerLat, string centerLng)
         {
-            decimal charCenterLat, charCenterLng;
-            if (decimal.TryParse(centerLat, out charCenterLat) &&
-                decimal.TryParse(centerLng, out charCenterLng))
+            decimal decCenterLat, decCenterLng;
+            if (decimal.TryParse(centerLat, out decCenterLat) &&
+                decimal.TryParse(centerLng, out decCenterLng))
             {
-                SetCenter(charCenterLat, charCenterLng);
+                SetCenter(decCenterLat, decCenterLng);
             }
         }
 

@@ -62,7 +62,7 @@ namespace WebMapControl.Controls
 
         /// <summary>WindowsAPI.CloseGestureInfoHandle apiset</summary>
         [DllImport("User32.dll", EntryPoint = "CloseGestureInfoHandle")]
-        private static extern bool CloseGetGestureInfoHandle(IntPtr hGestureInfo);
+        private static extern bool CloseGestureInfoHandle(IntPtr hGestureInfo);
 
         /// <summary>GESTUREINFO</summary>
         private struct GESTUREINFO
@@ -136,7 +136,7 @@ namespace WebMapControl.Controls
                     GID_TWOFINGERTAP == gestureInfo.dwID)
                 {
                     // 2本指のジェスチャー処理は処理しない
-                    CloseGetGestureInfoHandle(lParam);
+                    CloseGestureInfoHandle(lParam);
                     return 0;
                 }
             }
