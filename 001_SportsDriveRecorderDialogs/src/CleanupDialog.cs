@@ -456,7 +456,7 @@ namespace SportsDriveRecorder.Dialogs
                 while (true)
                 {
                     // 一括削除の場合
-                    bool isLockDelete = false;
+                    bool isDeleted = false;
                     try
                     {
                         if (Directory.Exists(bwa.CleanupDirPath))
@@ -479,14 +479,14 @@ namespace SportsDriveRecorder.Dialogs
                         if (!Directory.Exists(bwa.CleanupDirPath))
                         {
                             // 削除できていたら終了
-                            isLockDelete = true;
+                            isDeleted = true;
                         }
                     }
                     catch (Exception)
                     {
                     }
 
-                    if (isLockDelete)
+                    if (isDeleted)
                     {
                         break;
                     }
@@ -798,7 +798,6 @@ namespace SportsDriveRecorder.Dialogs
         /// </summary>
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(CleanupDialog));
             this.btnOk = new System.Windows.Forms.Button();
             this.btnCheckOn = new System.Windows.Forms.Button();
             this.btnCheckOff = new System.Windows.Forms.Button();

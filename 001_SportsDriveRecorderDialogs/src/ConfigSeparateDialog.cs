@@ -152,7 +152,7 @@ namespace SportsDriveRecorder.Dialogs
                     catch
                     {
                         // 発生しない想定
-                        this.nmrDtlSns.Value = .5M;
+                        this.nmrDtlSns.Value = SENSOR_NORMAL;
                     }
 
                     // 横G補正値
@@ -190,7 +190,7 @@ namespace SportsDriveRecorder.Dialogs
                             // The checkbox and angle are applied only together and only when the
                             // angle lies within -45..45. Otherwise both keep their designer
                             // defaults: checked, with an angle of 0.
-                            if (SettingInfo.checkRange((decimal)nModAngle.Value, this.nmrDtlAngle.Minimum, this.nmrDtlAngle.Maximum, true))
+                            if (SettingInfo.checkRange(nModAngle.Value, this.nmrDtlAngle.Minimum, this.nmrDtlAngle.Maximum, true))
                             {
                                 // Checked must be assigned before the angle. If the checkbox
                                 // becomes checked, the CheckedChanged handler zeroes the angle,
@@ -462,7 +462,7 @@ namespace SportsDriveRecorder.Dialogs
                     SetSettingInfo.Load(sWritePath);
 
                     // 設定値がファイルに保存できたかどうか
-                    if (!oSettingInfo.Equals((Object)SetSettingInfo))
+                    if (!oSettingInfo.Equals(SetSettingInfo))
                     {
                         try
                         {
