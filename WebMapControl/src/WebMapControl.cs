@@ -422,9 +422,8 @@ namespace WebMapControl
             // The keys are materialised with ToList before the loop, because removing from
             // markerList while enumerating it would throw.
             foreach (string key in markerList.OfType<DictionaryEntry>()
-                                        .Select(entry => new { entry, value = (MapPoint)entry.Value })
-                                        .Where(tmp => tmp.value.Marker == marker)
-                                        .Select(tmp => tmp.entry.Key).ToList())
+                                        .Where(entry => ((MapPoint)entry.Value).Marker == marker)
+                                        .Select(entry => entry.Key).ToList())
             {
                 invokeScript("removeMarker", key);
 
